@@ -40,10 +40,12 @@ public class ResimUploadTests : IClassFixture<Site>
 {
     readonly HttpClient client = new(new HttpClientHandler { CookieContainer = new CookieContainer() });
     readonly byte[] foto = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "foto.jpg"));
+    readonly byte[] palet = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "palet.png"));
     string page = "";
 
     static string Foto => Path.Combine(Site.Dir, "Upload", "Foto");
     static string Temp => Path.Combine(Site.Dir, "Upload", "Temp");
+    string TempName => Regex.Match(page, "<img id=\"ResimUpload1_imgCrop\" src=\"Upload/Temp/([0-9a-f]{32}\\.[a-z]+)\"").Groups[1].Value;
 
     // Posts the form back as the browser does: its hidden fields, the given fields and the file, if any.
     string Post(Dictionary<string, string> fields, string? fileName = null, byte[]? file = null)
@@ -91,24 +93,48 @@ public class ResimUploadTests : IClassFixture<Site>
         Assert.False(File.Exists(Path.Combine(Temp, "belge.txt")));
         Assert.DoesNotContain("id=\"ResimUpload1_imgCrop\"", page);
 
+        Directory.Move(Temp, Temp + ".x");
+        try { Assert.Contains("Resim dosyanız yüklenemedi !", Upload("yukle.jpg", foto)); }
+        finally { Directory.Move(Temp + ".x", Temp); }
+        Assert.DoesNotContain(Site.Dir, page);
+
         Upload("yukle.jpg", foto);
         Assert.Contains("Resim üzerinde seçim yaparak istediğiniz bölgeyi kırpın lütfen...", page);
-        Assert.Contains("<img id=\"ResimUpload1_imgCrop\" src=\"Upload/Temp/yukle.jpg\"", page);
-        Assert.Equal(foto, File.ReadAllBytes(Path.Combine(Temp, "yukle.jpg")));
+        Assert.Equal(foto, File.ReadAllBytes(Path.Combine(Temp, TempName)));
     }
 
     [Fact]
     public void CropSavesSelectedRegionAsJpegAndDeletesTempFile()
     {
+        var other = new ResimUploadTests();
+        other.Upload("kirp.jpg", foto);
         var before = Directory.GetFiles(Foto);
         Upload("kirp.jpg", foto);
+        var temp = TempName;
         Crop(10, 20, 120, 70);
 
         var cropped = Assert.Single(Directory.GetFiles(Foto).Except(before));
         Assert.Equal((120, 70), JpegSize(File.ReadAllBytes(cropped)));
         Assert.Contains("<img id=\"ResimUpload1_imgCropped\" src=\"Upload/Foto/" + Path.GetFileName(cropped) + "\"", page);
         Assert.Contains("Resim boyutlandırıldı ve yüklendi...", page);
-        Assert.False(File.Exists(Path.Combine(Temp, "kirp.jpg")));
+        Assert.False(File.Exists(Path.Combine(Temp, temp)));
+        Assert.Contains("Resim boyutlandırıldı ve yüklendi...", other.Crop(0, 0, 30, 30));
+    }
+
+    [Fact]
+    public void CropWithoutSelectionOrSessionShowsPageAgain()
+    {
+        Upload("secimsiz.jpg", foto);
+        var temp = TempName;
+        Post(new() { ["ResimUpload1$btnKes"] = "Kes" });
+        Assert.Equal(temp, TempName);
+        Crop(0, 0, 0, 0);
+        Assert.Equal(temp, TempName);
+        Assert.DoesNotContain("id=\"ResimUpload1_imgCropped\"", page);
+
+        var expired = new ResimUploadTests { page = page };
+        Assert.Contains("Resim dosyanız bulunamadı, lütfen yeniden yükleyin !", expired.Crop(0, 0, 50, 40));
+        Assert.Contains("id=\"ResimUpload1_fUpload\"", expired.page);
     }
 
     [Fact]
@@ -123,8 +149,8 @@ public class ResimUploadTests : IClassFixture<Site>
         Assert.DoesNotContain("Resim boyutlandırıldı ve yüklendi...", page);
 
         var before = Directory.GetFiles(Foto);
-        Upload("ikinci.jpg", foto);
-        Assert.Contains("<img id=\"ResimUpload1_imgCrop\" src=\"Upload/Temp/ikinci.jpg\"", page);
+        Upload("ikinci.png", palet);
+        Assert.NotEqual("", TempName);
         Assert.Contains("id=\"ResimUpload1_btnKes\"", page);
         Assert.DoesNotContain("id=\"ResimUpload1_imgCropped\"", page);
         Crop(5, 5, 60, 30);

@@ -24,14 +24,15 @@ namespace FotoUploadIslemleri
 
                     if (strextension.ToLower() == ".jpeg" || strextension.ToLower() == ".jpg" || strextension.ToLower() == ".png")
                     {
-                        fUpload.SaveAs(System.Web.HttpContext.Current.Server.MapPath(strPath) + fUpload.FileName);
-                        imgCrop.ImageUrl = strPath + fUpload.FileName;
+                        string strFileName = Guid.NewGuid().ToString("N") + strextension;
+                        fUpload.SaveAs(System.Web.HttpContext.Current.Server.MapPath(strPath) + strFileName);
+                        imgCrop.ImageUrl = strPath + strFileName;
 
                         pnlResimUpload.Visible = false;
                         pnlResimCrop.Visible = true;
                         lblBilgi2.Text = "Resim üzerinde seçim yaparak istediğiniz bölgeyi kırpın lütfen...";
 
-                        Session.Add("strFileName", fUpload.FileName);
+                        Session.Add("strFileName", strFileName);
                         Session.Add("strFileExt", strextension);
                     }
                     else
@@ -39,19 +40,29 @@ namespace FotoUploadIslemleri
                         this.lblHata.Text = "Resim dosyanız JPG yada PNG uzantılı olabilir !";
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    this.lblHata.Text = "Resim dosyanız yüklenemedi, hata: <br />" + ex;
+                    this.lblHata.Text = "Resim dosyanız yüklenemedi !";
                 }
             }
         }
 
         protected void btnKes_Click(object sender, EventArgs e)
         {
-            int intX = Convert.ToInt32(this.X.Value);
-            int intY = Convert.ToInt32(this.Y.Value);
-            int intW = Convert.ToInt32(this.W.Value);
-            int intH = Convert.ToInt32(this.H.Value);
+            if (Session["strFileName"] == null)
+            {
+                lbtnYeniResim_Click(sender, e);
+                this.lblHata.Text = "Resim dosyanız bulunamadı, lütfen yeniden yükleyin !";
+                return;
+            }
+
+            int intX, intY, intW, intH;
+            if (!int.TryParse(this.X.Value, out intX) || !int.TryParse(this.Y.Value, out intY) ||
+                !int.TryParse(this.W.Value, out intW) || !int.TryParse(this.H.Value, out intH) || intW <= 0 || intH <= 0)
+            {
+                imgCrop.ImageUrl = "~/Upload/Temp/" + Session["strFileName"];
+                return;
+            }
 
             String strFileName = Session["strFileName"].ToString();
             String strFileExt = Session["strFileExt"].ToString();
@@ -65,12 +76,12 @@ namespace FotoUploadIslemleri
             String strPathTemp = "~/Upload/Temp/";
 
             System.Random t_Random = new Random();
-            String t_strName = Request.ServerVariables["REMOTE_ADDR"].ToString() + "." + t_Random.Next(100, 10000000).ToString() + strFileExt;
+            String t_strName = Request.ServerVariables["REMOTE_ADDR"].ToString().Replace(':', '-') + "." + t_Random.Next(100, 10000000).ToString() + strFileExt;
 
             Bitmap bitmap = new Bitmap(Server.MapPath(strPathTemp + strFileName));
             try
             {
-                Bitmap bitmapCrop = new Bitmap(w, h, bitmap.PixelFormat);
+                Bitmap bitmapCrop = new Bitmap(w, h, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                 bitmapCrop.SetResolution(96, 96);
 
                 Graphics graphics = Graphics.FromImage(bitmapCrop);
