@@ -10,7 +10,7 @@ public sealed class Site : IDisposable
 {
     public const string Url = "http://127.0.0.1:18080/Default.aspx";
     public static readonly string Root = FindRoot(AppContext.BaseDirectory);
-    public static readonly string Dir = Path.Combine(Root, "src", "_MAIN__FotoUploadIslemleri", "FotoUploadIslemleri");
+    public static readonly string Dir = Path.Combine(Root, "src", "FotoUploadIslemleri");
     readonly Process start;
 
     public Site()
