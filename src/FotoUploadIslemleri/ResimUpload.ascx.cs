@@ -76,10 +76,9 @@ namespace FotoUploadIslemleri
             String strPathTemp = "~/Upload/Temp/";
 
             System.Random t_Random = new Random();
-            String t_strName = Request.ServerVariables["REMOTE_ADDR"].ToString().Replace(':', '-') + "." + t_Random.Next(100, 10000000).ToString() + strFileExt;
+            String t_strName = Request.ServerVariables["REMOTE_ADDR"].Replace(':', '-') + "." + t_Random.Next(100, 10000000).ToString() + strFileExt;
 
-            Bitmap bitmap = new Bitmap(Server.MapPath(strPathTemp + strFileName));
-            try
+            using (Bitmap bitmap = new Bitmap(Server.MapPath(strPathTemp + strFileName)))
             {
                 Bitmap bitmapCrop = new Bitmap(w, h, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                 bitmapCrop.SetResolution(96, 96);
@@ -102,11 +101,6 @@ namespace FotoUploadIslemleri
                 lblBilgi.Text = "<br />Resim boyutlandırıldı ve yüklendi...";
 
                 Session.Clear();
-            }
-            finally
-            {
-                if (bitmap != null)
-                    bitmap.Dispose();
             }
 
             System.IO.File.Delete(System.Web.HttpContext.Current.Server.MapPath(strPathTemp) + strFileName);
